@@ -1,0 +1,16 @@
+using UnityEngine; using System.Collections;
+using System.Collections.Generic; using System.Linq; 
+using TMPro; using UnityEngine.SceneManagement;
+
+public class RightX2 : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void OnMouseDown()
+    {
+        GameObject.Find("Game2Manager").GetComponent<Game2Manager>().SetRightXBallStatus(1);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using TMPro;
+
+public class EndGame1 : MonoBehaviour
+{
+    public TextMeshPro statusEndGame;
+    // Start is called before the first frame update
+    void Start()
+    {
+        int correct = PlayerPrefs.GetInt("Game1Correct");
+        int wrong = PlayerPrefs.GetInt("Game1Wrong");
+        int attempt = correct + wrong;
+        statusEndGame.text = "Du greide 10 oppgaver på " + attempt.ToString() + " forsøk";
+    }
+
+}
