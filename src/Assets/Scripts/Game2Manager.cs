@@ -536,13 +536,13 @@ public class Game2Manager : MonoBehaviour
            }
         }
 
-        for(int i=0; i<3; ++i)
+        for(int i=0; i<numberOfBalls; ++i)
         {
             ballsLeft[i].GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
             ballsRight[i].GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
         }
 
-        for(int i = 0; i<2; ++i)
+        for(int i = 0; i<numberOfXBalls; ++i)
         {
             xBallsLeft[i].GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
             xBallsRight[i].GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
