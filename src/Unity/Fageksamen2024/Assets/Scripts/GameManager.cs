@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour
     public Slider inputSlider;
     public TextMeshPro sliderValue;
 
-    private float sliderValueOut, leftBoxMass, rightBoxMass;
+    private float leftBoxMass, rightBoxMass;
     private string currentTextLeft, currentTextRight;
     private float deltaBoxMass;
     private bool buttonCheck;
@@ -65,8 +65,7 @@ public class GameManager : MonoBehaviour
 
     public float GetSliderValue()
     {
-        sliderValueOut = inputSlider.value-10;
-        return sliderValueOut;
+        return inputSlider.value-10;
     }
 
     public void SetMass(float leftMass, float rightMass)
